@@ -455,10 +455,7 @@ public class OptionsScript : MonoBehaviour
 		{
 			GUI.Box(new Rect(0f, 0f, Screen.width + 4, Screen.height), string.Empty, guiBG);
 		}
-		else
-		{
-			optClick.OnGUI();
-		}
+		optClick.OnGUI();
 		if (open != d)
 		{
 			return;
