@@ -39,6 +39,10 @@ public class PlanetCamScript : MonoBehaviour
 			if (!(fromTitleTimer <= 0f))
 			{
 				fromTitleTimer -= Time.deltaTime * 3f;
+				if (fromTitleTimer < 0f)
+				{
+					fromTitleTimer = 0f;
+				}
 			}
 			float q;
 			q = -4.755734f + 1.5f * ps.camOffsetZ - fromTitleTimer;

@@ -165,9 +165,8 @@ public class JobTests
 		Host.run("wait 0.25");
 		Assert.Equal(-5.4557f, cam.position.z, 3);
 		Host.run("wait 0.25");
-		// The timer stops once it is not above 0, which the last step may pass by one frame's 0.05.
-		Assert.InRange(cam.position.z, -4.7558f, -4.7056f);
-		Assert.InRange(cam.position.y, -0.0168f, 0.0001f);
+		Assert.Equal(-4.7557f, cam.position.z, 4);
+		Assert.Equal(0f, cam.position.y, 4);
 	}
 
 	[Fact]
