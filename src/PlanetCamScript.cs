@@ -15,28 +15,15 @@ public class PlanetCamScript : MonoBehaviour
 		if (ps.mode == "title")
 		{
 			fromTitleTimer = 1.5f;
-			float a;
-			a = -4.755734f + 1.5f * ps.camOffsetZ - fromTitleTimer;
-			Vector3 b;
-			b = transform.position;
-			b.z = a;
-			transform.position = b;
-			float e;
-			e = 0f + 0.5f * ps.camOffsetX;
-			Vector3 j;
-			j = transform.position;
-			j.x = e;
-			transform.position = j;
-			float m;
-			m = 0f + 0.5f * (ps.selectedHeight - 0.1f) * ps.camOffsetY + fromTitleTimer / 3f;
-			Vector3 n;
-			n = transform.position;
-			n.y = m;
-			transform.position = n;
+			Vector3 position = transform.position;
+			position.z = -4.755734f + 1.5f * ps.camOffsetZ - fromTitleTimer;
+			position.x = 0f + 0.5f * ps.camOffsetX;
+			position.y = 0f + 0.5f * (ps.selectedHeight - 0.1f) * ps.camOffsetY + fromTitleTimer / 3f;
+			transform.position = position;
 		}
 		else
 		{
-			if (!(fromTitleTimer <= 0f))
+			if (fromTitleTimer > 0f)
 			{
 				fromTitleTimer -= Time.deltaTime * 3f;
 				if (fromTitleTimer < 0f)
@@ -44,24 +31,11 @@ public class PlanetCamScript : MonoBehaviour
 					fromTitleTimer = 0f;
 				}
 			}
-			float q;
-			q = -4.755734f + 1.5f * ps.camOffsetZ - fromTitleTimer;
-			Vector3 r;
-			r = transform.position;
-			r.z = q;
-			transform.position = r;
-			float w;
-			w = 0f + 0.5f * ps.camOffsetX;
-			Vector3 aa;
-			aa = transform.position;
-			aa.x = w;
-			transform.position = aa;
-			float x;
-			x = 0f + 0.5f * (ps.selectedHeight - 0.1f) * ps.camOffsetY + fromTitleTimer / 3f;
-			Vector3 ad;
-			ad = transform.position;
-			ad.y = x;
-			transform.position = ad;
+			Vector3 position = transform.position;
+			position.z = -4.755734f + 1.5f * ps.camOffsetZ - fromTitleTimer;
+			position.x = 0f + 0.5f * ps.camOffsetX;
+			position.y = 0f + 0.5f * (ps.selectedHeight - 0.1f) * ps.camOffsetY + fromTitleTimer / 3f;
+			transform.position = position;
 		}
 	}
 
