@@ -19,31 +19,23 @@ public class PlaneChooserScript : MonoBehaviour
 	/// </summary>
 	public virtual void selectPrefab(int ind)
 	{
-		print((object)(("@@") + ind));
-		var a = this.GetType().GetField(("p") + ind).GetValue(this);
-		cPrefab = a as GameObject;
+		print("@@" + ind);
+		cPrefab = GetType().GetField("p" + ind).GetValue(this) as GameObject;
 	}
 
 	public virtual void Update()
 	{
-		float a;
 		// Spins the current plane 12 degrees per second around Y.
-		a = cPrefab.transform.rotation.eulerAngles.y + Time.deltaTime * 12f;
-		Quaternion b;
-		b = cPrefab.transform.rotation;
-		Vector3 c;
-		c = b.eulerAngles;
-		float d;
-		Vector3 e;
-		c.y = a;
-		b.eulerAngles = c;
-		cPrefab.transform.rotation = b;
+		Quaternion rotation = cPrefab.transform.rotation;
+		Vector3 angles = rotation.eulerAngles;
+		angles.y += Time.deltaTime * 12f;
+		rotation.eulerAngles = angles;
+		cPrefab.transform.rotation = rotation;
 		// Each frame the holder moves 1/7 of the way toward centring the selected plane, which
 		// gives an eased slide.
-		d = transform.localPosition.x + (cPrefab.transform.localPosition.x * -1f + 0.5f - transform.position.x) / 7f;
-		e = transform.localPosition;
-		e.x = d;
-		transform.localPosition = e;
+		Vector3 position = transform.localPosition;
+		position.x += (cPrefab.transform.localPosition.x * -1f + 0.5f - transform.position.x) / 7f;
+		transform.localPosition = position;
 	}
 
 	public virtual void Main()
