@@ -75,79 +75,79 @@ public class PlaneSelectScript : MonoBehaviour
 	{
 		open = true;
 		// The chooser is parented to the camera so it follows it, then placed at world z of -3.
-		choosePlane = (GameObject)Instantiate(choosePlanePrefab, new Vector3(0f, 0f, 0f), Quaternion.AngleAxis(0f, Vector3.up));
+		choosePlane = Instantiate(choosePlanePrefab, new Vector3(0f, 0f, 0f), Quaternion.AngleAxis(0f, Vector3.up));
 		choosePlane.transform.parent = cam.transform;
 		choosePlane.transform.position = new Vector3(0f, 0f, -3f);
 		planeChooserScript = choosePlane.GetComponent("PlaneChooserScript") as PlaneChooserScript;
 		planeChooserScript.selectPrefab(1);
-		ClickDisplay a = new ClickDisplay();
-		a.width = 1212f;
-		a.height = 178f;
-		a.xPos = 960f;
-		a.yPos = 1166f;
-		a.guiStyle = FontHolder.self.GetSmallFont("c");
-		a.animate = true;
-		a.animateFromX = 960f;
-		a.animateFromY = 1666f;
-		a.animateDuration = 1f;
-		a.animateType = 1;
-		a.outline = true;
-		a.str = "SWIPE TO CHOOSE\nUNLOCK PLANES BY COMPLETING GOALS";
-		instructions = a;
-		a = new ClickDisplay();
-		a.width = 1200f;
-		a.height = 528f;
-		a.xPos = 960f;
-		a.yPos = 926f;
-		a.guiStyle = FontHolder.self.GetSmallFont("c");
-		a.outline = true;
-		a.str = "PLANE INFO: HERE U GO";
-		a.color = Color.white;
-		planeTextClick = a;
-		a = new ClickDisplay();
-		a.width = 800f;
-		a.height = 228f;
-		a.xPos = 960f;
-		a.yPos = 826f;
-		a.guiStyle = FontHolder.self.GetMediumFont("c");
-		a.outline = true;
-		a.str = "PLANE INFO: HERE U GO";
-		a.color = Color.white;
-		planeNameClick = a;
-		a = new ClickDisplay();
-		a.width = 367.2f;
-		a.height = 120f;
-		a.xPos = 1686f;
-		a.yPos = 1170f;
-		a.guiStyle = guiBack;
-		a.animate = true;
-		a.animateFromX = 2100f;
-		a.animateFromY = 1178f;
-		a.animateDuration = 1f;
-		a.animateType = 1;
-		back = a;
+		ClickDisplay click = new ClickDisplay();
+		click.width = 1212f;
+		click.height = 178f;
+		click.xPos = 960f;
+		click.yPos = 1166f;
+		click.guiStyle = FontHolder.self.GetSmallFont("c");
+		click.animate = true;
+		click.animateFromX = 960f;
+		click.animateFromY = 1666f;
+		click.animateDuration = 1f;
+		click.animateType = 1;
+		click.outline = true;
+		click.str = "SWIPE TO CHOOSE\nUNLOCK PLANES BY COMPLETING GOALS";
+		instructions = click;
+		click = new ClickDisplay();
+		click.width = 1200f;
+		click.height = 528f;
+		click.xPos = 960f;
+		click.yPos = 926f;
+		click.guiStyle = FontHolder.self.GetSmallFont("c");
+		click.outline = true;
+		click.str = "PLANE INFO: HERE U GO";
+		click.color = Color.white;
+		planeTextClick = click;
+		click = new ClickDisplay();
+		click.width = 800f;
+		click.height = 228f;
+		click.xPos = 960f;
+		click.yPos = 826f;
+		click.guiStyle = FontHolder.self.GetMediumFont("c");
+		click.outline = true;
+		click.str = "PLANE INFO: HERE U GO";
+		click.color = Color.white;
+		planeNameClick = click;
+		click = new ClickDisplay();
+		click.width = 367.2f;
+		click.height = 120f;
+		click.xPos = 1686f;
+		click.yPos = 1170f;
+		click.guiStyle = guiBack;
+		click.animate = true;
+		click.animateFromX = 2100f;
+		click.animateFromY = 1178f;
+		click.animateDuration = 1f;
+		click.animateType = 1;
+		back = click;
 		back.callback = goBack;
-		a = new ClickDisplay();
-		a.width = 388.8f;
-		a.height = 103.68f;
-		a.xPos = 960f;
-		a.yPos = 926f;
-		a.guiStyle = planeSelectGUI;
-		a.callback = selectPlane;
-		a.animateFromX = -500f;
-		a.animateFromY = 1178f;
-		a.animateDuration = 1f;
-		a.animateType = 1;
-		planeSelectClick = a;
-		a = new ClickDisplay();
-		a.width = 512f;
-		a.height = 512f;
-		a.xPos = 960f;
-		a.yPos = 526f;
-		a.guiStyle = guiLock;
-		a.str = string.Empty;
-		a.color = Color.white;
-		planeLockClick = a;
+		click = new ClickDisplay();
+		click.width = 388.8f;
+		click.height = 103.68f;
+		click.xPos = 960f;
+		click.yPos = 926f;
+		click.guiStyle = planeSelectGUI;
+		click.callback = selectPlane;
+		click.animateFromX = -500f;
+		click.animateFromY = 1178f;
+		click.animateDuration = 1f;
+		click.animateType = 1;
+		planeSelectClick = click;
+		click = new ClickDisplay();
+		click.width = 512f;
+		click.height = 512f;
+		click.xPos = 960f;
+		click.yPos = 526f;
+		click.guiStyle = guiLock;
+		click.str = string.Empty;
+		click.color = Color.white;
+		planeLockClick = click;
 		// The two swipes cancel out, so ind is unchanged but the preview and both labels are
 		// refreshed.
 		swipePreformed(1);
@@ -162,11 +162,11 @@ public class PlaneSelectScript : MonoBehaviour
 	{
 		if (lastSelInd != -1)
 		{
-			this.GetType().GetField(("lockText") + lastSelInd).SetValue(this, string.Empty);
+			GetType().GetField("lockText" + lastSelInd).SetValue(this, string.Empty);
 		}
 		SoundManager.self.playSound("MenuConfirm", 0f);
 		PlayerPrefs.SetInt("planetype", ind);
-		this.GetType().GetField(("lockText") + ind).SetValue(this, "SELECTED");
+		GetType().GetField("lockText" + ind).SetValue(this, "SELECTED");
 		swipePreformed(1);
 		swipePreformed(-1);
 		lastSelInd = ind;
@@ -178,12 +178,11 @@ public class PlaneSelectScript : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		for (int a = 0; a < 8; a++)
+		for (int i = 0; i < 8; i++)
 		{
-			int b = PlayerPrefs.GetInt(("planelock") + a, 0);
-			if (b > 0)
+			if (PlayerPrefs.GetInt("planelock" + i, 0) > 0)
 			{
-				this.GetType().GetField(("lockText") + a).SetValue(this, string.Empty);
+				GetType().GetField("lockText" + i).SetValue(this, string.Empty);
 			}
 		}
 	}
@@ -206,8 +205,7 @@ public class PlaneSelectScript : MonoBehaviour
 	/// </summary>
 	public virtual void swipePreformed(int dir)
 	{
-		int d = dir * -1;
-		dir = d;
+		dir = -dir;
 		touchdown = false;
 		if (dir > 0)
 		{
@@ -228,8 +226,8 @@ public class PlaneSelectScript : MonoBehaviour
 		planeChooserScript.selectPrefab(ind);
 		// After a swipe, a release within 0.2 seconds does not count as a tap.
 		ignoreGUITimer = 0.2f;
-		planeTextClick.str = this.GetType().GetField(("lockText") + ind).GetValue(this) as string;
-		planeNameClick.str = this.GetType().GetField(("nameText") + ind).GetValue(this) as string;
+		planeTextClick.str = GetType().GetField("lockText" + ind).GetValue(this) as string;
+		planeNameClick.str = GetType().GetField("nameText" + ind).GetValue(this) as string;
 	}
 
 	public virtual void Update()
@@ -238,7 +236,7 @@ public class PlaneSelectScript : MonoBehaviour
 		{
 			return;
 		}
-		if (!(ignoreGUITimer <= 0f))
+		if (ignoreGUITimer > 0f)
 		{
 			ignoreGUITimer -= Time.deltaTime;
 		}
@@ -252,26 +250,24 @@ public class PlaneSelectScript : MonoBehaviour
 		planeSelectClick.Update();
 		planeLockClick.Update();
 		back.Update();
-		float a;
-		a = ps.vscale;
+		float scale = ps.vscale;
 		if (Input.GetMouseButtonDown(0))
 		{
 			// Touches in the top or bottom 140 reference units, where the UI buttons sit, do not
 			// start a swipe.
-			if (!(Screen.height - Input.mousePosition.y <= 140 * a))
+			if (Screen.height - Input.mousePosition.y > 140 * scale)
 			{
-				if (!(Screen.height - Input.mousePosition.y >= Screen.height - 140 * a))
+				if (Screen.height - Input.mousePosition.y < Screen.height - 140 * scale)
 				{
 					touchdown = true;
-					touchdownSpot = (Vector2)Input.mousePosition;
+					touchdownSpot = Input.mousePosition;
 					lasttouchSpot = touchdownSpot;
 				}
 			}
 		}
-		Vector2 d;
 		if (Input.GetMouseButtonUp(0))
 		{
-			if (!(ignoreGUITimer > 0f) && touchdown)
+			if (ignoreGUITimer <= 0f && touchdown)
 			{
 				select();
 			}
@@ -279,16 +275,16 @@ public class PlaneSelectScript : MonoBehaviour
 		}
 		if (touchdown)
 		{
-			d = (Vector2)(Input.mousePosition - (Vector3)touchdownSpot);
+			Vector2 drag = Input.mousePosition - (Vector3)touchdownSpot;
 			// A swipe fires once the drag passes 40 pixels. swipePreformed clears touchdown, so
 			// one drag moves only one plane.
-			if (!(d.magnitude <= 40))
+			if (drag.magnitude > 40)
 			{
-				if (!(d.x >= 0))
+				if (drag.x < 0)
 				{
 					swipePreformed(-1);
 				}
-				if (!(d.x <= 0))
+				if (drag.x > 0)
 				{
 					swipePreformed(1);
 				}

@@ -22,10 +22,10 @@ namespace UnityEngine
 		/// Copies the object with its components and children; references among them point at the
 		/// copies, which are live in the scene.
 		/// </summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-			((GameObject)original).copy(copies);
+			(original as GameObject).copy(copies);
 			foreach (Object o in copies.Values)
 			{
 				foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
@@ -47,7 +47,7 @@ namespace UnityEngine
 			GameObject copy = (GameObject)copies[original];
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy(Object obj)
