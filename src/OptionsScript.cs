@@ -41,8 +41,8 @@ public class OptionsScript : MonoBehaviour
 	private ClickDisplay quitTextClick;
 	private ClickDisplay quitYesClick;
 	private ClickDisplay quitNoClick;
-	private float oldTimeStep;
-	private ClickDisplay c;
+	private float oldTimeScale;
+	private ClickDisplay guiItem;
 	private int i;
 	private float bgAlpha;
 	private bool isExiting;
@@ -74,36 +74,35 @@ public class OptionsScript : MonoBehaviour
 		// Volume is applied after the stored levels are loaded, so the first frame already uses
 		// the saved sound and music settings.
 		SoundManager.self.applyVolume();
-		ClickDisplay a = new ClickDisplay();
-		a = new ClickDisplay();
-		a.width = 1000;
-		a.height = 128f;
-		a.xPos = 940f;
-		a.yPos = 550f;
-		a.guiStyle = FontHolder.self.GetMediumFont("c");
-		a.outline = true;
-		a.str = "QUIT GAME?";
-		quitTextClick = a;
-		a = new ClickDisplay();
-		a.width = 228f;
-		a.height = 128f;
-		a.xPos = 740f;
-		a.yPos = 790f;
-		a.guiStyle = FontHolder.self.GetMediumFont("c");
-		a.outline = true;
-		a.str = "YES";
-		a.callback = exitYes;
-		quitYesClick = a;
-		a = new ClickDisplay();
-		a.width = 228f;
-		a.height = 128f;
-		a.xPos = 1140f;
-		a.yPos = 790f;
-		a.guiStyle = FontHolder.self.GetMediumFont("c");
-		a.outline = true;
-		a.str = "NO";
-		a.callback = exitNo;
-		quitNoClick = a;
+		ClickDisplay click = new ClickDisplay();
+		click.width = 1000;
+		click.height = 128f;
+		click.xPos = 940f;
+		click.yPos = 550f;
+		click.guiStyle = FontHolder.self.GetMediumFont("c");
+		click.outline = true;
+		click.str = "QUIT GAME?";
+		quitTextClick = click;
+		click = new ClickDisplay();
+		click.width = 228f;
+		click.height = 128f;
+		click.xPos = 740f;
+		click.yPos = 790f;
+		click.guiStyle = FontHolder.self.GetMediumFont("c");
+		click.outline = true;
+		click.str = "YES";
+		click.callback = exitYes;
+		quitYesClick = click;
+		click = new ClickDisplay();
+		click.width = 228f;
+		click.height = 128f;
+		click.xPos = 1140f;
+		click.yPos = 790f;
+		click.guiStyle = FontHolder.self.GetMediumFont("c");
+		click.outline = true;
+		click.str = "NO";
+		click.callback = exitNo;
+		quitNoClick = click;
 	}
 
 	/// <summary>
@@ -199,164 +198,153 @@ public class OptionsScript : MonoBehaviour
 	/// </summary>
 	public virtual void setupGUI()
 	{
-		bool g;
-		g = true;
 		guiList = new ArrayList();
-		float a;
-		a = 700f;
-		float b;
-		b = 1500f;
-		float d;
-		d = 0f;
+		float labelX = 700f;
+		float valueX = 1500f;
+		float rowShift = 0f;
 		// On the title screen the rows shift down 100 units, since the calibrate row is left out
 		// there.
 		if (isTitle)
 		{
-			d = 100f;
+			rowShift = 100f;
 		}
-		ClickDisplay e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = a;
-		e.yPos = 300f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("r");
-		e.outline = true;
-		e.str = "TILT SENSITIVITY: ";
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = b;
-		e.yPos = 300f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("l");
-		e.outline = true;
-		e.str = "HIGH";
-		tiltClick = e;
-		e.callback = tiltCallback;
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = a;
-		e.yPos = 450f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("r");
-		e.outline = true;
-		e.str = "FLIP Y-CONTROL: ";
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = b;
-		e.yPos = 450f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("l");
-		e.outline = true;
-		e.str = "NO";
-		invertClick = e;
-		e.callback = invertCallback;
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = a;
-		e.yPos = 600f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("r");
-		e.outline = true;
-		e.str = "SOUND VOLUME: ";
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = b;
-		e.yPos = 600f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("l");
-		e.outline = true;
-		e.str = "NORMAL";
-		soundClick = e;
-		e.callback = soundCallback;
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = a;
-		e.yPos = 750f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("r");
-		e.outline = true;
-		e.str = "MUSIC VOLUME: ";
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = b;
-		e.yPos = 750f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("l");
-		e.outline = true;
-		e.str = "NORMAL";
-		e.callback = musicCallback;
-		musicClick = e;
-		guiList.Add((object)e);
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = a;
-		e.yPos = 900f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("r");
-		e.outline = true;
+		ClickDisplay click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = labelX;
+		click.yPos = 300f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("r");
+		click.outline = true;
+		click.str = "TILT SENSITIVITY: ";
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = valueX;
+		click.yPos = 300f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("l");
+		click.outline = true;
+		click.str = "HIGH";
+		tiltClick = click;
+		click.callback = tiltCallback;
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = labelX;
+		click.yPos = 450f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("r");
+		click.outline = true;
+		click.str = "FLIP Y-CONTROL: ";
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = valueX;
+		click.yPos = 450f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("l");
+		click.outline = true;
+		click.str = "NO";
+		invertClick = click;
+		click.callback = invertCallback;
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = labelX;
+		click.yPos = 600f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("r");
+		click.outline = true;
+		click.str = "SOUND VOLUME: ";
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = valueX;
+		click.yPos = 600f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("l");
+		click.outline = true;
+		click.str = "NORMAL";
+		soundClick = click;
+		click.callback = soundCallback;
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = labelX;
+		click.yPos = 750f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("r");
+		click.outline = true;
+		click.str = "MUSIC VOLUME: ";
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = valueX;
+		click.yPos = 750f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("l");
+		click.outline = true;
+		click.str = "NORMAL";
+		click.callback = musicCallback;
+		musicClick = click;
+		guiList.Add(click);
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = labelX;
+		click.yPos = 900f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("r");
+		click.outline = true;
 		// The calibrate label and button are built on every open, but they are only added to the
 		// list off the title screen.
-		if (isTitle)
+		if (!isTitle)
 		{
+			click.str = "CALIBRATE CONTROLS: ";
+			guiList.Add(click);
 		}
-		else
+		click = new ClickDisplay();
+		click.width = 600;
+		click.height = 128f;
+		click.xPos = valueX;
+		click.yPos = 900f + rowShift;
+		click.guiStyle = FontHolder.self.GetSmallFont("l");
+		click.outline = true;
+		if (!isTitle)
 		{
-			e.str = "CALIBRATE CONTROLS: ";
-			guiList.Add((object)e);
-		}
-		e = new ClickDisplay();
-		e.width = 600;
-		e.height = 128f;
-		e.xPos = b;
-		e.yPos = 900f + d;
-		e.guiStyle = FontHolder.self.GetSmallFont("l");
-		e.outline = true;
-		if (isTitle)
-		{
-		}
-		else
-		{
-			e.str = "CALIBRATE";
-			cc = e;
-			guiList.Add((object)e);
+			click.str = "CALIBRATE";
+			cc = click;
+			guiList.Add(click);
 		}
 		// This callback goes on the calibrate button even when it is not listed, which is why
 		// deletePlayerData branches on isTitle.
-		e.callback = deletePlayerData;
-		e = new ClickDisplay();
-		e.width = 367.2f;
-		e.height = 120f;
-		e.xPos = 1686f;
-		e.yPos = 1170f;
-		e.guiStyle = guiBack;
-		e.callback = showMenu;
-		e.animateFromX = 2100f;
-		e.animateFromY = 1178f;
-		e.animateDuration = 1f;
-		e.animateType = 1;
-		guiList.Add((object)e);
+		click.callback = deletePlayerData;
+		click = new ClickDisplay();
+		click.width = 367.2f;
+		click.height = 120f;
+		click.xPos = 1686f;
+		click.yPos = 1170f;
+		click.guiStyle = guiBack;
+		click.callback = showMenu;
+		click.animateFromX = 2100f;
+		click.animateFromY = 1178f;
+		click.animateDuration = 1f;
+		click.animateType = 1;
+		guiList.Add(click);
 		// The back-to-map button only exists outside the title screen.
-		if (isTitle != g)
+		if (!isTitle)
 		{
-			e = new ClickDisplay();
-			e.width = 660f;
-			e.height = 120f;
-			e.xPos = 367f;
-			e.yPos = 1170f;
-			e.guiStyle = guiBackToMap;
-			e.callback = backToMap;
-			e.animateFromX = -500f;
-			e.animateFromY = 1178f;
-			e.animateDuration = 1f;
-			e.animateType = 1;
-			guiList.Add((object)e);
+			click = new ClickDisplay();
+			click.width = 660f;
+			click.height = 120f;
+			click.xPos = 367f;
+			click.yPos = 1170f;
+			click.guiStyle = guiBackToMap;
+			click.callback = backToMap;
+			click.animateFromX = -500f;
+			click.animateFromY = 1178f;
+			click.animateDuration = 1f;
+			click.animateType = 1;
+			guiList.Add(click);
 		}
 		setMenu();
 	}
@@ -444,10 +432,8 @@ public class OptionsScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		bool d;
-		d = true;
 		GUI.depth = 0;
-		if (LoadingScript.self.show == d)
+		if (LoadingScript.self.show)
 		{
 			return;
 		}
@@ -456,7 +442,7 @@ public class OptionsScript : MonoBehaviour
 			GUI.Box(new Rect(0f, 0f, Screen.width + 4, Screen.height), string.Empty, guiBG);
 		}
 		optClick.OnGUI();
-		if (open != d)
+		if (!open)
 		{
 			return;
 		}
@@ -469,10 +455,9 @@ public class OptionsScript : MonoBehaviour
 		}
 		else if (guiList != null)
 		{
-			for (int a = 0; a < guiList.Count; a++)
+			for (int index = 0; index < guiList.Count; index++)
 			{
-				ClickDisplay b = guiList[a] as ClickDisplay;
-				b.OnGUI();
+				(guiList[index] as ClickDisplay).OnGUI();
 			}
 		}
 	}
@@ -484,19 +469,19 @@ public class OptionsScript : MonoBehaviour
 	/// </summary>
 	public virtual void showMenu()
 	{
-		print((object)"SHOT");
+		print("SHOT");
 		if (open)
 		{
 			bgAlpha = 0f;
 			open = false;
-			Time.timeScale = oldTimeStep;
+			Time.timeScale = oldTimeScale;
 			optClick.guiStyle = guiOptions;
 		}
 		else
 		{
 			isExiting = false;
 			open = true;
-			oldTimeStep = Time.timeScale;
+			oldTimeScale = Time.timeScale;
 			Time.timeScale = 0f;
 			presslock = 0f;
 			setupGUI();
@@ -512,7 +497,7 @@ public class OptionsScript : MonoBehaviour
 	{
 		isExiting = true;
 		open = true;
-		oldTimeStep = Time.timeScale;
+		oldTimeScale = Time.timeScale;
 		Time.timeScale = 0f;
 		presslock = 0f;
 		optClick.guiStyle = guiClose;
@@ -520,11 +505,9 @@ public class OptionsScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool a;
-		a = true;
 		optClick.Update();
 		// Escape only brings up the quit prompt while the overlay is closed.
-		if (open != a)
+		if (!open)
 		{
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
@@ -544,13 +527,13 @@ public class OptionsScript : MonoBehaviour
 				i = 0;
 				for (; i < guiList.Count; i++)
 				{
-					c = guiList[i] as ClickDisplay;
-					c.Update();
+					guiItem = guiList[i] as ClickDisplay;
+					guiItem.Update();
 				}
 			}
 			// presslock counts down in real frame time, but with timeScale at 0 Time.deltaTime is
 			// 0, so it does not decrease while paused.
-			if (!(presslock <= 0f))
+			if (presslock > 0f)
 			{
 				presslock -= Time.deltaTime;
 			}
@@ -568,10 +551,8 @@ internal class ItemComparer : IComparer
 	/// <summary>
 	/// Throws if either item is not a LevelScript, because the cast yields null.
 	/// </summary>
-	public virtual int Compare(object a, object b)
+	public virtual int Compare(object x, object y)
 	{
-		LevelScript c = a as LevelScript;
-		LevelScript d = b as LevelScript;
-		return c.CompareTo(d);
+		return (x as LevelScript).CompareTo(y as LevelScript);
 	}
 }
