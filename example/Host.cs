@@ -84,35 +84,35 @@ public static class Host
 	/// </summary>
 	public static void run(string command)
 	{
-		string[] w = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		float[] n = new float[Math.Max(w.Length - 1, 0)];
-		bool numbers = w.Length > 0;
-		for (int i = 0; i < n.Length; i++)
+		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float[] values = new float[Math.Max(words.Length - 1, 0)];
+		bool numbers = words.Length > 0;
+		for (int i = 0; i < values.Length; i++)
 		{
-			numbers &= float.TryParse(w[i + 1], out n[i]);
+			numbers &= float.TryParse(words[i + 1], out values[i]);
 		}
-		switch (numbers ? w[0] + n.Length : string.Empty)
+		switch (numbers ? words[0] + values.Length : string.Empty)
 		{
 			case "tap2":
-				frame(n[0], n[1], true, false, KeyCode.None);
-				frame(n[0], n[1], false, true, KeyCode.None);
+				frame(values[0], values[1], true, false, KeyCode.None);
+				frame(values[0], values[1], false, true, KeyCode.None);
 				break;
 			case "swipe4":
-				frame(n[0], n[1], true, false, KeyCode.None);
-				frame(n[2], n[3], false, false, KeyCode.None);
-				frame(n[2], n[3], false, true, KeyCode.None);
+				frame(values[0], values[1], true, false, KeyCode.None);
+				frame(values[2], values[3], false, false, KeyCode.None);
+				frame(values[2], values[3], false, true, KeyCode.None);
 				break;
 			case "escape0":
 				frame(0f, 0f, false, false, KeyCode.Escape);
 				break;
 			case "wait1":
-				for (int i = 0; i < Math.Round(n[0] * 60f); i++)
+				for (int i = 0; i < Math.Round(values[0] * 60f); i++)
 				{
 					frame(0f, 0f, false, false, KeyCode.None);
 				}
 				break;
 			case "tilt3":
-				Input.acceleration = new Vector3(n[0], n[1], n[2]);
+				Input.acceleration = new Vector3(values[0], values[1], values[2]);
 				break;
 			case "planes0":
 				Object.FindObjectOfType<PlanetScript>().mode = "plane";
@@ -123,9 +123,9 @@ public static class Host
 				Console.WriteLine("commands: tap X Y, swipe X1 Y1 X2 Y2, escape, wait S, tilt X Y Z, planes");
 				return;
 		}
-		foreach (string d in GUI.draws)
+		foreach (string draw in GUI.draws)
 		{
-			Console.WriteLine(d);
+			Console.WriteLine(draw);
 		}
 		foreach (Transform t in Object.FindObjectsOfType<Transform>())
 		{

@@ -39,31 +39,31 @@ public class ClickDisplay
 
 	public virtual void OnGUI()
 	{
-		float a = 1f;
+		float progress = 1f;
 		if (animate && animateTime < animateDuration)
 		{
-			a = animateTime / animateDuration;
+			progress = animateTime / animateDuration;
 			if (animateType == 1)
 			{
-				a = 1f - (1f - a) * (1f - a);
+				progress = 1f - (1f - progress) * (1f - progress);
 			}
 		}
-		float h = Screen.width / 1920f;
-		float v = Screen.height / 1280f;
-		float x = animateFromX + (xPos - animateFromX) * a;
-		float y = animateFromY + (yPos - animateFromY) * a;
-		Rect r = new Rect((x - width / 2f) * h, (y - height / 2f) * v, width * h, height * v);
+		float hscale = Screen.width / 1920f;
+		float vscale = Screen.height / 1280f;
+		float x = animateFromX + (xPos - animateFromX) * progress;
+		float y = animateFromY + (yPos - animateFromY) * progress;
+		Rect rect = new Rect((x - width / 2f) * hscale, (y - height / 2f) * vscale, width * hscale, height * vscale);
 		if (outline)
 		{
 			GUI.color = Color.black;
-			GUI.Label(new Rect(r.x + 2f, r.y + 2f, r.width, r.height), str, guiStyle);
+			GUI.Label(new Rect(rect.x + 2f, rect.y + 2f, rect.width, rect.height), str, guiStyle);
 		}
 		GUI.color = color;
 		if (callback == null)
 		{
-			GUI.Label(r, str, guiStyle);
+			GUI.Label(rect, str, guiStyle);
 		}
-		else if (GUI.Button(r, str, guiStyle))
+		else if (GUI.Button(rect, str, guiStyle))
 		{
 			callback();
 		}

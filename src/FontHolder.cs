@@ -29,16 +29,16 @@ public class FontHolder : MonoBehaviour
 	/// </summary>
 	private GUIStyle aligned(GUIStyle style, string align)
 	{
-		GUIStyle a = new GUIStyle(style);
-		a.alignment = TextAnchor.MiddleCenter;
+		GUIStyle copy = new GUIStyle(style);
+		copy.alignment = TextAnchor.MiddleCenter;
 		if (align == "l")
 		{
-			a.alignment = TextAnchor.MiddleLeft;
+			copy.alignment = TextAnchor.MiddleLeft;
 		}
 		if (align == "r")
 		{
-			a.alignment = TextAnchor.MiddleRight;
+			copy.alignment = TextAnchor.MiddleRight;
 		}
-		return a;
+		return copy;
 	}
 }
